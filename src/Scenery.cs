@@ -84,4 +84,7 @@ public class Scenery : MonoBehaviour {
 	public bool GetActive(){
 		return isActive;
 	}
+
+	public virtual void Reset(){
+	}
 }
