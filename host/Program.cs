@@ -37,8 +37,8 @@ public static class Host {
 				break;
 			case "wait" when int.TryParse(argument, out frames):
 				break;
-			case "click" when GUI.buttons.Any(b => Fold(b.text) == Fold(argument)):
-				Rect rect = GUI.buttons.First(b => Fold(b.text) == Fold(argument)).rect;
+			case "click" when GUI.buttons.FindIndex(b => Fold(b.text) == Fold(argument)) is int index && index >= 0:
+				Rect rect = GUI.buttons[index].rect;
 				GUI.click = new Vector2(rect.x + rect.width / 2, rect.y + rect.height / 2);
 				break;
 			case "touch" when argument.Split(' ') is [var x, var y] && int.TryParse(x, out int touchX) && int.TryParse(y, out int touchY):
