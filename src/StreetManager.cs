@@ -63,8 +63,8 @@ public class StreetManager : MonoBehaviour {
 		foreach(Scenery target in targets){
 			target.Move(Vector3.left * GameManager.instance.speed);
 		}
-		foreach(Pedestrian pedestain in pedestrians){
-			pedestain.Move(Vector3.left * GameManager.instance.speed);
+		foreach(Pedestrian pedestrian in pedestrians){
+			pedestrian.Move(Vector3.left * GameManager.instance.speed);
 		}
 	}
 
