@@ -56,14 +56,14 @@ public class PickupManager : MonoBehaviour {
 			pos += Random.insideUnitSphere*pos.y;
 			pos.z = 0;
 
-			GameObject fly2;
+			GameObject newPickup;
 			// About 75% of spawns are flies and 25% bees.
 			if(Random.value >= 0.25)
-				fly2 = Instantiate(fly,pos,Quaternion.identity) as GameObject;
+				newPickup = Instantiate(fly,pos,Quaternion.identity) as GameObject;
 			else
-				fly2 = Instantiate(bee,pos,Quaternion.identity) as GameObject;
+				newPickup = Instantiate(bee,pos,Quaternion.identity) as GameObject;
 
-			fly2.transform.parent = transform;
+			newPickup.transform.parent = transform;
 		}
 	}
 
