@@ -16,7 +16,7 @@ public class Highscores : MonoBehaviour {
 	private bool checkReset=false;
 	
 	private Vector3 screenScale;
-	private int lastScreenSize;
+	private int lastScreenWidth;
 	
 	private bool fromGame; //If from the game, a retry button appears.
 	public Texture2D menuBtn; //normally used to change the size of buttons on different devices.
@@ -38,7 +38,7 @@ public class Highscores : MonoBehaviour {
 		
 		screenScale = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height));
 		screenScale*=2; //The UI seems to be a weird scale
-		lastScreenSize=Screen.width;
+		lastScreenWidth=Screen.width;
 
 		Vector3 size = transform.FindChild("Sky").GetComponent<SpriteRenderer>().bounds.size;
 		transform.FindChild("Sky").localScale=new Vector3(screenScale.x/size.x,screenScale.y/size.y,0);
@@ -51,8 +51,8 @@ public class Highscores : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(lastScreenSize!=Screen.width){
-			lastScreenSize=Screen.width;
+		if(lastScreenWidth!=Screen.width){
+			lastScreenWidth=Screen.width;
 			scoresGUI.fontSize=Screen.width/20;
 			buttonGUI.fontSize=Screen.width/20;
 			
@@ -214,7 +214,7 @@ public class Highscores : MonoBehaviour {
     /// <summary>
     /// Orders scores by the score value only.
     /// </summary>
-    class DinoComparer : IComparer<Score>{//Comparer used to sort the highscores.
+    class ScoreComparer : IComparer<Score>{//Comparer used to sort the highscores.
         
         public int Compare(Score x, Score y){
             if (x.score > y.score){
