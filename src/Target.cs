@@ -45,7 +45,7 @@ public class Target : Scenery {
 		}
 	}
 
-	public void Reset(){
+	public override void Reset(){
 		hit = false;
 
 		foreach(Transform child in transform){
