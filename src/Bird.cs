@@ -194,8 +194,8 @@ public class Bird : MonoBehaviour {
 	
 	void Poo(){
 		
-		//If out of shit, then you can't poo.
-		if(poopCount<=0){
+		//If out of shit, or the last poop was too recent, then you can't poo.
+		if(poopCount<=0 || poopDelay>0){
 			return;
 		}
 		

@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	void LoadSettings(){
-		GameSettings settings=GameObject.Find("GameSettings").GetComponent<GameSettings>();
+		GameSettings settings=FindObjectOfType<GameSettings>();
 		if(settings==null){
 			return;
 		}
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour {
 			return;
 		}
 		
-		GameSettings settings=GameObject.Find("GameSettings").GetComponent<GameSettings>();
+		GameSettings settings=FindObjectOfType<GameSettings>();
 		if(settings==null){
 			return;
 		}

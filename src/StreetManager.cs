@@ -174,8 +174,10 @@ public class StreetManager : MonoBehaviour {
 				}
 			}
 		}
-		// Adding the sprite width makes the next house line up against this one.
-		houseWidth += houses[counter].GetComponent<SpriteRenderer>().bounds.size.x;
+		// Adding the sprite width makes the next house line up against this one; none was placed
+		// if the search came back to the pointer.
+		if(counter != pointer)
+			houseWidth += houses[counter].GetComponent<SpriteRenderer>().bounds.size.x;
 	}
 
 	void GenerateStreet(){
@@ -198,9 +200,7 @@ public class StreetManager : MonoBehaviour {
 		while(counter != pointer){
 			if(!streetSections[counter].GetActive()){
 				streetSections[counter].Activate(pos);
-				// Setting counter to the pointer exits the loop, so the width below is always read
-				// from the pointer slot, not the slot that was activated.
-				counter = pointer;
+				break;
 			}
 			else{
 				counter ++;
@@ -209,6 +209,8 @@ public class StreetManager : MonoBehaviour {
 				}
 			}
 		}
-		streetWidth += streetSections[counter].GetComponent<SpriteRenderer>().bounds.size.x;
+		// Only a placed section moves the next position on, by that section's own width.
+		if(counter != pointer)
+			streetWidth += streetSections[counter].GetComponent<SpriteRenderer>().bounds.size.x;
 	}
 }

@@ -16,6 +16,7 @@ public class GameTests {
 		string line = Host.Run("poop");
 		Assert.Matches(@"^Game: 50pts \S+ x2 \[II\] ""\+50""", line);
 		Assert.Contains("(splatSFX", line);
+		Host.Run("wait 10");
 		Play.Feed(bird);
 		Play.Under(street.targets[2], bird);
 		line = Host.Run("poop");
@@ -36,6 +37,11 @@ public class GameTests {
 		StreetManager street = Play.Find<StreetManager>();
 		List<Scenery> pieces = street.houses.Concat(street.streetSections).Concat(street.targets).Concat(street.pedestrians).Concat(Play.Find<PickupManager>().clouds).ToList();
 		HashSet<Object> seen = new HashSet<Object>();
+		for(int i = 0; i < street.streetSections.Count; i++){
+			if(!street.streetSections[i].GetActive()){
+				street.streetSections[i].transform.localScale = new Vector3(5 + i, 4, 1);
+			}
+		}
 		for(int frame = 0; frame < 300; frame++){
 			bird.transform.position = new Vector3(-8, 6);
 			Host.Run("wait 1");
@@ -44,6 +50,11 @@ public class GameTests {
 		}
 		Assert.Equal(new[] { "Cloud", "Fly", "House", "Pedestrian", "Street", "TargetScenery" }, seen.Select(o => ((Component)o).tag).Where(tag => tag != "Bee").Distinct().OrderBy(tag => tag));
 		Assert.All(pieces.Where(piece => piece.GetActive()).Concat(Object.FindObjectsOfType(typeof(Pickup))), piece => Assert.InRange(((Component)piece).transform.position.x, -30, 30));
+		//Each street section starts where the one before it ends, whatever their widths.
+		List<Scenery> sections = street.streetSections.Where(section => section.GetActive()).OrderBy(section => section.transform.position.x).ToList();
+		for(int i = 1; i < sections.Count; i++){
+			Assert.Equal(sections[i - 1].transform.position.x + sections[i - 1].transform.localScale.x, sections[i].transform.position.x, 3);
+		}
 	}
 
 	[Fact]
@@ -107,6 +118,7 @@ public class GameTests {
 		Assert.Contains("50pts", Host.Run("poop"));
 		SpriteRenderer splat = target.transform.FindChild("Splat").GetComponent<SpriteRenderer>();
 		Assert.True(splat.enabled);
+		Host.Run("wait 10");
 		Play.Under(target, bird);
 		Assert.Contains("50pts", Host.Run("poop"));
 		Assert.True(Play.Find<Poop>() != null);
@@ -124,6 +136,7 @@ public class GameTests {
 		float x = pedestrian.transform.position.x;
 		Host.Run("wait 1");
 		Assert.Equal(Play.Find<GameManager>().speed + 0.28f, x - pedestrian.transform.position.x, 3);
+		Host.Run("wait 10");
 		Play.Under(pedestrian, bird);
 		Assert.Contains("100pts", Host.Run("poop"));
 	}
